@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the index of the alert button the user pressed.
+/// </summary>
+public delegate void NativeAlertCallbackButtonClicked(int buttonIndex);
