@@ -39,34 +39,32 @@ public class AlertTests
         }
     }
 
-    static int? Answer(INativeAlert alert, string input)
+    static int? Answer(INativeAlert alert, string input, out string shown)
     {
         int? answer = null;
-        UseConsole(input);
+        StringWriter output = UseConsole(input);
         alert.ShowAlert("Quit the game?", "Yes", "No", i => answer = i, false);
+        shown = output.ToString();
         return answer;
     }
 
     [Fact]
     public void DummyAnswersOk()
     {
-        Assert.Equal(PopUpButtonType.Ok, Answer(new NativeAlertDummy(), ""));
+        Assert.Equal(PopUpButtonType.Ok, Answer(new NativeAlertDummy(), "", out _));
     }
 
     [Fact]
     public void AndroidDialogShowsTheMessageAndTheNegativeButtonAnswersCancel()
     {
-        int? answer = null;
-        StringWriter output = UseConsole("2\n");
-        new NativeAlertAndroid().ShowAlert("Quit the game?", "Yes", "No", i => answer = i, false);
-        Assert.Equal(PopUpButtonType.Cancel, answer);
-        Assert.Contains("Quit the game?\n1) Yes   2) No", output.ToString());
+        Assert.Equal(PopUpButtonType.Cancel, Answer(new NativeAlertAndroid(), "2\n", out string shown));
+        Assert.Contains("Quit the game?\n1) Yes   2) No", shown);
     }
 
     [Fact]
     public void AndroidPositiveButtonTextAnswersOk()
     {
-        Assert.Equal(PopUpButtonType.Ok, Answer(new NativeAlertAndroid(), "Yes\n"));
+        Assert.Equal(PopUpButtonType.Ok, Answer(new NativeAlertAndroid(), "Yes\n", out _));
     }
 
     [Theory]
