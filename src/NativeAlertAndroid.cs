@@ -28,6 +28,7 @@ public class NativeAlertAndroid : INativeAlert
 		builder.Call<AndroidJavaObject>("setCancelable", true);
 		builder.Call<AndroidJavaObject>("setPositiveButton", positiveButtonText, cb);
 		builder.Call<AndroidJavaObject>("setNegativeButton", negativeButtonText, cb);
+		builder.Call<AndroidJavaObject>("setOnCancelListener", new DialogOnCancelHandler(cb));
 
 		activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 		{
@@ -53,9 +54,24 @@ public class NativeAlertAndroid : INativeAlert
             Debug.LogFormat("onClick. which={0}", which);
             callback(which == Positive ? PopUpButtonType.Ok : PopUpButtonType.Cancel);
 
-            // Dispose only when choice is made
+            // Dispose only when choice is made or the dialog is cancelled
             activity.Dispose();
             builder.Dispose();
+        }
+    }
+
+    private class DialogOnCancelHandler : AndroidJavaProxy
+    {
+        private DialogOnClickHandler onClickHandler;
+        public DialogOnCancelHandler(DialogOnClickHandler onClickHandler)
+            : base("android.content.DialogInterface$OnCancelListener")
+        {
+            this.onClickHandler = onClickHandler;
+        }
+
+        public void onCancel(AndroidJavaObject dialog)
+        {
+            onClickHandler.onClick(dialog, Neative);
         }
     }
 }

@@ -62,6 +62,12 @@ public class AlertTests
     }
 
     [Fact]
+    public void AndroidDialogDismissedWithoutAButtonAnswersCancel()
+    {
+        Assert.Equal(PopUpButtonType.Cancel, Answer(new NativeAlertAndroid(), "", out _));
+    }
+
+    [Fact]
     public void AndroidPositiveButtonTextAnswersOk()
     {
         Assert.Equal(PopUpButtonType.Ok, Answer(new NativeAlertAndroid(), "Yes\n", out _));

@@ -104,7 +104,8 @@ namespace UnityEngine.AndroidDevice
         public class Builder
         {
             string message, positiveText, negativeText;
-            AndroidJavaProxy positiveListener, negativeListener;
+            AndroidJavaProxy positiveListener, negativeListener, cancelListener;
+            bool cancelable;
 
             public Builder(Activity activity)
             {
@@ -118,6 +119,7 @@ namespace UnityEngine.AndroidDevice
 
             public Builder setCancelable(bool cancelable)
             {
+                this.cancelable = cancelable;
                 return this;
             }
 
@@ -135,8 +137,14 @@ namespace UnityEngine.AndroidDevice
                 return this;
             }
 
+            public Builder setOnCancelListener(AndroidJavaProxy listener)
+            {
+                cancelListener = listener;
+                return this;
+            }
+
             /// <summary>
-            /// The button's number or text clicks it; the end of input cancels the dialog with no click.
+            /// The button's number or text clicks it; the end of input dismisses the dialog as the back button does.
             /// </summary>
             public AlertDialog show()
             {
@@ -156,6 +164,8 @@ namespace UnityEngine.AndroidDevice
                         break;
                     }
                 }
+                if (answer == null && cancelable && cancelListener != null)
+                    cancelListener.Invoke("onCancel", new object[] { AndroidJavaObject.Wrap(dialog) });
                 return dialog;
             }
         }
