@@ -3,7 +3,7 @@ using UnityEngine;
 public class NativeAlertAndroid : INativeAlert
 {
 	private const int Positive = -1;
-	private const int Neative = -2;
+	private const int Negative = -2;
 
 	public NativeAlertAndroid() { }
 
@@ -71,7 +71,7 @@ public class NativeAlertAndroid : INativeAlert
 
         public void onCancel(AndroidJavaObject dialog)
         {
-            onClickHandler.onClick(dialog, Neative);
+            onClickHandler.onClick(dialog, Negative);
         }
     }
 }
