@@ -5,7 +5,7 @@ namespace UnityAds
     public class UnityAdsAndroid : IUnityAds
     {
         static AndroidJavaClass unityAdsCls = new AndroidJavaClass("com.unity3d.ads.UnityAds");
-        AndroidJavaObject androidListner;
+        AndroidJavaObject androidListener;
 
         System.Action<System.Action> beginInvokeOnMainThread;
 
@@ -22,23 +22,23 @@ namespace UnityAds
 
         public override void Initialize(string gameId, bool testMode)
         {
-            androidListner = new AndroidJavaObject("com.torralio.DeadAheadTactics.unityads.UnityAdsListner");
-            androidListner.Call("init", gameId, testMode, new AndroidJavaRunnable(NativeCallback));
+            androidListener = new AndroidJavaObject("com.torralio.DeadAheadTactics.unityads.UnityAdsListner");
+            androidListener.Call("init", gameId, testMode, new AndroidJavaRunnable(NativeCallback));
         }
 
         public override bool IsReady(string placementId)
         {
-            return androidListner.Call<bool>("isReady", placementId);
+            return androidListener.Call<bool>("isReady", placementId);
         }
 
         public override void ShowAd(string placementId)
         {
-            androidListner.Call("show", placementId);
+            androidListener.Call("show", placementId);
         }
 
         void NativeCallback()
         {
-            using (AndroidJavaObject data = androidListner.Call<AndroidJavaObject>("getCallbackData"))
+            using (AndroidJavaObject data = androidListener.Call<AndroidJavaObject>("getCallbackData"))
             {
                 string ev = data.Get<string>("event");
                 string placement = data.Get<string>("placement");
