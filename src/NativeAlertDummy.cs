@@ -5,6 +5,6 @@ public class NativeAlertDummy : INativeAlert
     void INativeAlert.ShowAlert(string message, string positiveButtonText, string negativeButtonText, NativeAlertCallbackButtonClicked callback, bool highlightNegativeButton)
     {
         Debug.Log(string.Format("NativeAlertDummy.ShowAlert {0} {1} {2}", message, positiveButtonText, negativeButtonText));
-        callback(0);
+        callback(PopUpButtonType.Ok);
     }
 }
