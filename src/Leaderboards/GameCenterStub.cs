@@ -26,7 +26,7 @@ namespace Leaderboards {
             // Do nothing
         }
 
-        #region ILeaderboardsPlatform implementation
+        #region IGameCenter implementation
 
         public override string LocalPlayerId
         {
